@@ -94,7 +94,7 @@ public class ChainArc : Weapon {
     }
 
     public override void setTo(Vector3 to) {
-        this.targetPoint = to;
+        this.targetPoint = transform.position + to;
     }
 
     public override void setRange(float Range) {

@@ -20,7 +20,7 @@ public class FlightEnemy : MonoBehaviour {
 		if (dir.sqrMagnitude > 0) {
 			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(dir), speedRotation * Time.deltaTime);
 			movement = transform.forward * Time.deltaTime * speed;
-			transform.Translate(movement);
+			transform.position += movement;
 		}
 		Vector3 localMove = transform.InverseTransformDirection(movement);
 		if (movement.sqrMagnitude <= sleepVelocity * sleepVelocity) {

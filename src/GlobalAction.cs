@@ -69,24 +69,25 @@ public class GlobalAction : MonoBehaviour {
 			if(Input.GetMouseButtonDown(0))  if(Build!=null) if(ch.transform.gameObject==scell) BuildTower();
 		}
 		if(Input.GetMouseButtonDown(0)) SelBuild = tSelBuild;
+		if(Input.GetMouseButtonDown(0)) KeyAction();
+		if(left!=null) left.text = Economy.money.ToString();
 		InfoPanel();
 	}
 
 	/// <summary>
-	/// Money is taken before the lock test, so a position rejected by PathGrid.TestLock still costs
-	/// the tower's price.
+	/// The lock test comes before paying, so a position rejected by PathGrid.TestLock costs nothing.
 	/// </summary>
 	private void BuildTower() {
 		if(Build==null) return;
 		Tower Bt = Build.GetComponent<Tower>();
 		if(Bt==null) return;
 		if(!Economy.costTest(Bt.cost)) return;
-		Economy.buy(Bt.cost);
 		Vector3 pos = scell.transform.position;
 		// Snaps to a 0.1 grid by rounding: 1.26 becomes Floor(13.1)/10 = 1.3.
 		pos.x = Mathf.Floor(pos.x*10+0.5f)/10f;
 		pos.z = Mathf.Floor(pos.z*10+0.5f)/10f;
 		if(PathGrid.TestLock(pos)) return;
+		Economy.buy(Bt.cost);
 		GameObject t = (GameObject)Instantiate(Build);
 		// Clearing Build ends placement mode after one tower.
 		Build = null;

@@ -41,11 +41,10 @@ public class Weapon : MonoBehaviour {
 	//дамага со всех объектов
 	public void damageEnemys(float range, float smooth) {
 		GameObject[] go = GameObject.FindGameObjectsWithTag("Enemy");
-		float sqrange = range*range;
 		for(int i=0;i<go.Length;i++) {
 			Vector3 pos = go[i].transform.position-transform.position;
-			float dist = pos.sqrMagnitude;
-			if(dist<=sqrange) {
+			float dist = pos.magnitude;
+			if(dist<=range) {
 				Enemy en = getEnemy(go[i]);
 				float dem = (((range-dist)/range-1)*smooth+1)*damage;
 				damageEnemy(en, dem);
