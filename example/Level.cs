@@ -19,8 +19,8 @@ public static class Level {
 	}
 
 	// Board and path grid from -1 to 1 under the main camera; panel and keys beside it, under the
-	// GUI camera, where the main camera's ray meets nothing (the ground lies left of it). Bullets (layer 2, "Ignore Raycast")
-	// pass through the board and cells (layer 10).
+	// GUI camera, where the main camera's ray meets nothing (the ground lies left of it). Bullets
+	// (layer 2, "Ignore Raycast") pass through the board and cells (layer 10).
 	public static GlobalAction Level1() {
 		View("Main Camera", Vector3.zero).tag = "MainCamera";
 		Gui = View("GUI Camera", new Vector3(100, 0, 0));

@@ -24,9 +24,12 @@ public static class Program {
 		for (float t = 0; t < 30 && enemies.Exists(e => e && !Arrived(e)); t += 1) {
 			Level.Run(1);
 			foreach (Enemy e in enemies.ToArray()) {
-				if (e) System.Console.WriteLine(e.name + " health " + e.health + " at " + e.transform.position);
-				else System.Console.WriteLine(e.name + " killed, balance " + game.left.text);
-				if (!e) enemies.Remove(e);
+				if (e) {
+					System.Console.WriteLine(e.name + " health " + e.health + " at " + e.transform.position);
+				} else {
+					System.Console.WriteLine(e.name + " killed, balance " + game.left.text);
+					enemies.Remove(e);
+				}
 			}
 		}
 		System.Console.WriteLine(enemies.Count == 0 ? "All enemies killed" : enemies.Count + " enemies arrived");

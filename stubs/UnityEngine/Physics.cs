@@ -44,8 +44,9 @@ namespace UnityEngine {
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = float.PositiveInfinity, int layerMask = ~4) {
 			hitInfo = new RaycastHit();
 			foreach (Collider c in Scene.Live<Collider>()) {
+				if ((layerMask & (1 << c.go.layer)) == 0) continue;
 				float t = Enter(ray, c);
-				if ((layerMask & (1 << c.go.layer)) == 0 || t <= 0 || t > distance || (hitInfo.collider && t >= hitInfo.distance)) continue;
+				if (t <= 0 || t > distance || (hitInfo.collider && t >= hitInfo.distance)) continue;
 				hitInfo = new RaycastHit { point = ray.origin + ray.direction * t, distance = t, collider = c };
 			}
 			return hitInfo.collider;
