@@ -52,6 +52,7 @@ public class FireBallA : MonoBehaviour {
 		transform.localScale = new Vector3(s, s, s);
 		transform.rotation = Quaternion.AngleAxis(rotation + percentTime*10, Vector3.up);
 		if (timer > duration) {
+			Destroy(renderer.material);
 			Destroy(gameObject);
 		}
 	}

@@ -50,6 +50,7 @@ public class FireBallB : MonoBehaviour {
 		// Turns the opposite way to FireBallA.
 		transform.rotation = Quaternion.AngleAxis(rotation - percentTime*10, Vector3.up);
 		if (timer > duration) {
+			Destroy(renderer.material);
 			Destroy(gameObject);
 		}
 	}

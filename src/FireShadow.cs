@@ -37,6 +37,7 @@ public class FireShadow : MonoBehaviour {
 		c2.a = color.a*(1f-(float)percentTime);
 		renderer.material.SetColor ("_TintColor", c2);
 		if (timer > duration) {
+			Destroy(renderer.material);
 			Destroy(gameObject);
 		}
 	}

@@ -61,6 +61,7 @@ public class WindEffect : MonoBehaviour {
 		}
 		renderer.material.SetColor("_TintColor", c);
 		if (timer > duration) {
+			Destroy(renderer.material);
 			Destroy(gameObject);
 		}
 	}

@@ -82,9 +82,8 @@ public class gun4 : Weapon {
 		if(sf<0) sf = 0;
 		if(sf>1) sf = 1;
 		sf = speed*sf;
-		// These lines change speed itself, so the missile's top speed drifts over its life.
-		if(somespeed < sf) speed+=Time.deltaTime;
-		if(somespeed > sf) speed-=Time.deltaTime;
+		if(somespeed < sf) somespeed+=Time.deltaTime;
+		if(somespeed > sf) somespeed-=Time.deltaTime;
 		if(somespeed > speed) somespeed = speed;
 	}
 

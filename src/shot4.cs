@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-[AddComponentMenu("Project/Weapon/Shot1")]
+[AddComponentMenu("Project/Weapon/Shot4")]
 public class shot4 : MonoBehaviour {
 
     public float Live = 0.5f;
