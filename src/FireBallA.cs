@@ -37,7 +37,7 @@ public class FireBallA : MonoBehaviour {
 	void Update () {
 		timer += Time.deltaTime;
 		float percentTime = (float)(timer / duration);
-		int indCol = (int)(Mathf.Floor((float)percentTime * 4.0f));
+		int indCol = (int)(Mathf.Floor(percentTime * 4.0f));
 		float coef = (percentTime * 4.0f) - indCol;
 		Color c;
 		// Past the duration indCol reaches 4, and indCol + 1 would leave the array.

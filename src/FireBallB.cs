@@ -33,7 +33,7 @@ public class FireBallB : MonoBehaviour {
 	void Update () {
 		timer += Time.deltaTime;
 		float percentTime = (float)(timer / duration);
-		int indCol = (int)(Mathf.Floor((float)percentTime * 4.0f));
+		int indCol = (int)(Mathf.Floor(percentTime * 4.0f));
 		// percentTime 0.6 gives indCol 2 and coef 0.4, which is 40% of the way from key 2 to key
 		// 3.
 		float coef = (percentTime * 4.0f) - indCol;

@@ -34,7 +34,7 @@ public class FireShadow : MonoBehaviour {
 
 		Color c2 = renderer.material.GetColor ("_TintColor");
 		// Only alpha fades, linearly from color.a to zero.
-		c2.a = color.a*(1f-(float)percentTime);
+		c2.a = color.a*(1f-percentTime);
 		renderer.material.SetColor ("_TintColor", c2);
 		if (timer > duration) {
 			Destroy(renderer.material);

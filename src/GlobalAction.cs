@@ -25,9 +25,6 @@ public class GlobalAction : MonoBehaviour {
 
 	private static bool pause;
 	
-	static GlobalAction(){ 
-	}
-	
 	private void Start () {
 		Economy.money = StartBalance;
 	}
@@ -45,7 +42,7 @@ public class GlobalAction : MonoBehaviour {
 		hit = new RaycastHit();
 		foreach(GameObject o in go) if(o.collider!=null) o.collider.enabled = false;
 		casted = Physics.Raycast(ray, out hit);
-		foreach(GameObject o in go) if(o.collider!=null) o.collider.enabled = true;;
+		foreach(GameObject o in go) if(o.collider!=null) o.collider.enabled = true;
 		//end disable colliders
 
 		CellsSelect();

@@ -36,7 +36,7 @@ public class RingWave : MonoBehaviour {
 			if (child.renderer != null && child.renderer.material != null) {
 				Color c = color;
 				// Alpha falls linearly to zero.
-				c.a = color.a*(1f-(float)percentTime);
+				c.a = color.a*(1f-percentTime);
 				child.renderer.material.SetColor("_TintColor", c);
 			}
 		}

@@ -31,7 +31,7 @@ public class Shot : MonoBehaviour {
 			list.RemoveAt(list.Count-1);
 			go.transform.parent = null;
 			go.SetActive(true);
-			T t = (T)go.GetComponent<T>();
+			T t = go.GetComponent<T>();
 			t.Reset();
 			return go;
 		} else

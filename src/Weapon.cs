@@ -93,7 +93,7 @@ public class Weapon : MonoBehaviour {
 			list.RemoveAt(list.Count-1);
 			go.transform.parent = null;
 			go.SetActive(true);
-			Weapon w = (Weapon)go.GetComponent<Weapon>();
+			Weapon w = go.GetComponent<Weapon>();
 			w.Reset();
 			return go;
 		} else

@@ -31,7 +31,7 @@ public class WindEffect : MonoBehaviour {
 	void Update () {
 		timer += Time.deltaTime;
 		float percentTime = (float)(timer / duration);
-		int indCol = (int)(Mathf.Floor((float)percentTime * 4.0f));
+		int indCol = (int)(Mathf.Floor(percentTime * 4.0f));
 		float coef = (percentTime * 4.0f) - indCol;
 
 		float s = scale;

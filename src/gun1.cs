@@ -68,8 +68,7 @@ public class gun1 : Weapon {
 	}
 
 	public override GameObject Create(GameObject obj) {
-		GameObject g = Weapon.CreateList(obj, TempList);
-		return g;
+		return Weapon.CreateList(obj, TempList);
 	}
 
 	/// <summary>

@@ -45,7 +45,7 @@ public class gun3 : Weapon {
 				len = Vector3.Distance(hit.point, transform.position)+0.05f;
 			}
 			Physics.IgnoreLayerCollision(9, 9, false);
-			transform.localScale = new Vector3(1, 1, 1*len*10);
+			transform.localScale = new Vector3(1, 1, len*10);
 			transform.LookAt(transform.position+to, Vector3.up);
 			
 			if(hit.transform) {
@@ -81,8 +81,7 @@ public class gun3 : Weapon {
 	}
 
 	public override GameObject Create(GameObject obj) {
-		GameObject g = Weapon.CreateList(obj, TempList);
-		return g;
+		return Weapon.CreateList(obj, TempList);
 	}
 
 	public override void Temp(GameObject obj) {

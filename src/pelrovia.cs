@@ -22,7 +22,7 @@ public class pelrovia : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		timer += Time.deltaTime;
-		float t = (float)(timer/duration);
+		float t = timer/duration;
 		int idx = (int)Mathf.Floor(t*3);
 		float sm = t*3-idx;
 		float al;

@@ -20,7 +20,7 @@ public class shot1 : Shot {
     /// <summary>
     /// This is the shared pool of inactive shot1 objects, used by Create and Temp.
     /// </summary>
-    protected static System.Collections.ArrayList TempList = new System.Collections.ArrayList();
+    protected static ArrayList TempList = new ArrayList();
 
 	void Start () {
         duration = Live;
@@ -35,7 +35,7 @@ public class shot1 : Shot {
         colorAnimation[3] = Color.Lerp(color,c2,0.7f);
         colorAnimation[4] = c3;
 
-        transform.localScale = new Vector3((float)scale,(float)scale,(float)scale); 
+        transform.localScale = new Vector3(scale,scale,scale); 
 
         mat = new Material(Shader.Find("Particles/Additive"));
 
@@ -59,7 +59,7 @@ public class shot1 : Shot {
 
         // m runs from 0 to 1 over Live, and the four colour intervals each take a quarter. At m =
         // 0.6, index is 2 and diff is 0.4.
-        float m = 1 - (float)(duration / Live);
+        float m = 1 - duration / Live;
 
         int index = (int)Mathf.Floor(m*4f);
         float diff = m * 4f - index;
@@ -86,12 +86,11 @@ public class shot1 : Shot {
 
     public override void Reset(){
         duration = Live;
-        transform.localScale = new Vector3((float)scale,(float)scale,(float)scale);
+        transform.localScale = new Vector3(scale,scale,scale);
     }
 
     public override GameObject Create(GameObject obj) {
-        GameObject shot = CreateList<shot1>(obj, TempList);
-        return shot;
+        return CreateList<shot1>(obj, TempList);
     }
 
     public override void Temp(GameObject obj) {
