@@ -149,7 +149,7 @@ public class GlobalAction : MonoBehaviour {
 				Tower obj = info.GetComponent<Tower>();
 				if(obj!=null) {
 					if(rightName!=null) {
-						rightName.renderer.material.color =  new Color(1, 1, 1, 1);
+						rightName.renderer.material.color =  Color.white;
 						rightName.text = obj.GetName();
 					}
 					if(right!=null) {
@@ -160,7 +160,7 @@ public class GlobalAction : MonoBehaviour {
 						if(obj.GetViewTexture()==null) {
 							rightView.color = new Color(0, 0, 0, 0);
 						} else {
-							rightView.color = new Color(1, 1, 1, 1);
+							rightView.color = Color.white;
 						}
 						rightView.mainTexture = obj.GetViewTexture();
 					}

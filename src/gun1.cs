@@ -11,7 +11,7 @@ public class gun1 : Weapon {
 	
 	protected static ArrayList TempList = new ArrayList();
 	
-	public Vector3 to = new Vector3(0, 0, 1);
+	public Vector3 to = Vector3.forward;
 	public float speed = 2;
 	public float live = 4;
 

@@ -5,7 +5,7 @@ public class gun2 : Weapon {
 
 	public GameObject explosion;
 
-	public Vector3 to = new Vector3(0, 0, 1);
+	public Vector3 to = Vector3.forward;
 	public float speed = 1;
 	public float live = 4;
 	public float range = 0.6f;

@@ -8,7 +8,7 @@ public class gun4 : Weapon {
 	public GameObject start;
 	
 	private float somespeed;
-	public Vector3 to = new Vector3(0, 0, 1);
+	public Vector3 to = Vector3.forward;
 	public float speed = 2;
 	public float rotateSpeed = 2;
 	public float wait = 0.5f;
@@ -21,7 +21,7 @@ public class gun4 : Weapon {
 		// Spawn phase: over wait seconds the missile grows from scale 0 to 1 while following
 		// start; with wait 0.5, scwait is 2.
 		scwait = 1.0f/wait;
-		transform.localScale = new Vector3(0, 0, 0);
+		transform.localScale = Vector3.zero;
 		if(shot!=null) {
 			st = (GameObject)Instantiate(shot);
 			st.transform.position = transform.position;
