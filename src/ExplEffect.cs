@@ -105,14 +105,14 @@ public class ExplEffect : MonoBehaviour {
 	void CreateWind () {
 		planeWind = (GameObject)Instantiate (Plane);
 		planeWind.layer = gameObject.layer;
-		WindEffect fireShadow = planeWind.AddComponent<WindEffect>();
+		WindEffect windEffect = planeWind.AddComponent<WindEffect>();
 		planeWind.transform.parent = transform;
 		planeWind.transform.localPosition = new Vector3(0f, (float)(offsetZ*0.5*Size), 0f);
 		// Wind takes ColorRingWave, not the fireball Color.
-		fireShadow.color = ColorRingWave;
-		fireShadow.duration = Duration;
-		fireShadow.scale =(float)(Size * PlaneSize)*0.4f;
-		fireShadow.rotation = Random.value; 
+		windEffect.color = ColorRingWave;
+		windEffect.duration = Duration;
+		windEffect.scale =(float)(Size * PlaneSize)*0.4f;
+		windEffect.rotation = Random.value; 
 	}
 
 	void CreateRingWave () {

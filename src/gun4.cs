@@ -7,7 +7,7 @@ public class gun4 : Weapon {
 	public GameObject shot;
 	public GameObject start;
 	
-	private float somespeed;
+	private float currentSpeed;
 	public Vector3 to = Vector3.forward;
 	public float speed = 2;
 	public float rotateSpeed = 2;
@@ -43,7 +43,7 @@ public class gun4 : Weapon {
 			return;
 		}
 		transform.localScale = new Vector3(1,1,1);
-		transform.position += to.normalized*somespeed*Time.deltaTime;
+		transform.position += to.normalized*currentSpeed*Time.deltaTime;
 		
 		findTo();
 		
@@ -55,8 +55,8 @@ public class gun4 : Weapon {
 	/// Steers toward the nearest enemy centre, slerping at rotateSpeed per second.
 	/// </summary>
 	private void findTo() {
-		if(somespeed<speed) somespeed+=Time.deltaTime;
-		if(somespeed>speed) somespeed = speed;
+		if(currentSpeed<speed) currentSpeed+=Time.deltaTime;
+		if(currentSpeed>speed) currentSpeed = speed;
 		GameObject[] ens = GameObject.FindGameObjectsWithTag("Enemy");
 		if(ens.Length<=0) return;
 		Enemy en = ens[0].GetComponent<Enemy>();
@@ -82,9 +82,9 @@ public class gun4 : Weapon {
 		if(sf<0) sf = 0;
 		if(sf>1) sf = 1;
 		sf = speed*sf;
-		if(somespeed < sf) somespeed+=Time.deltaTime;
-		if(somespeed > sf) somespeed-=Time.deltaTime;
-		if(somespeed > speed) somespeed = speed;
+		if(currentSpeed < sf) currentSpeed+=Time.deltaTime;
+		if(currentSpeed > sf) currentSpeed-=Time.deltaTime;
+		if(currentSpeed > speed) currentSpeed = speed;
 	}
 
 	/// <summary>
