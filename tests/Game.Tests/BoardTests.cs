@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-10: the splash, the board, the panel and keys, the enemies' paths and lives.
+// The splash, the board, the panel and keys, the enemies' paths and lives.
 public class BoardTests : SceneTest {
 
 	static readonly Vector3 Free = new Vector3(0.3f, 0, 0.3f);

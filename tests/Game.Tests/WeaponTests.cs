@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-20: towers firing, the seven weapons, explosions and fades.
+// Towers firing, the seven weapons, explosions and fades.
 public class WeaponTests : SceneTest {
 
 	static GameObject Bullet() {
